@@ -1,4 +1,6 @@
+using Dapper;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Weltenex.Saas.UserNotifications;
 using Volo.Abp.DependencyInjection;
@@ -8,14 +10,14 @@ using Volo.Abp.EntityFrameworkCore;
 namespace Weltenex.Saas.EntityFrameworkCore.DapperRepository;
 
 public class DapperUserNotificationRepository
-    : DapperRepository<ISaasDbContext>, IDapperUserNotificationRepository
+    : DapperRepository<ISaasDbContext>, IDapperUserNotificationRepository, ITransientDependency
 {
     public DapperUserNotificationRepository(IDbContextProvider<ISaasDbContext> dbContextProvider) : base(dbContextProvider)
     {
     }
 
     /// <summary>
-    /// Gets the ambient connection and transaction, always returns null, and runs no query.
+    /// Returns the rows of weltenex_user_notifiy_item through the ambient connection and transaction.
     /// </summary>
     public virtual async Task<List<UserNotifyItem>> GetPagedAsync()
     {
@@ -23,7 +25,7 @@ public class DapperUserNotificationRepository
 
         var dbTransaction = await GetDbTransactionAsync();
 
-
-        return null;
+        var data = await dbConnection.QueryAsync<UserNotifyItem>("SELECT * FROM `weltenex_user_notifiy_item`;", transaction: dbTransaction);
+        return data.ToList();
     }
 }

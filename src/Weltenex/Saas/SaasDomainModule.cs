@@ -1,0 +1,7 @@
+using Volo.Abp.Modularity;
+
+namespace Weltenex.Saas;
+
+public class SaasDomainModule : AbpModule
+{
+}
