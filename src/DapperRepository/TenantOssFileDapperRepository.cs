@@ -1,5 +1,6 @@
 using Dapper;
 using Weltenex.Saas.TenantOssFiles;
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Volo.Abp.DependencyInjection;
@@ -46,11 +47,10 @@ public class TenantOssFileDapperRepository : DapperRepository<ISaasDbContext>, I
 
         var dbTransaction = await GetDbTransactionAsync();
 
-        var sql = $"SELECT * FROM `weltenex_tenant_oss_file` WHERE  FullPath=@FullPath;";
+        var sql = "SELECT * FROM `weltenex_tenant_oss_file` WHERE  FullPath=@FullPath;";
         var query = await dbConnection.QueryAsync<TenantOssFile>(sql, new { FullPath = fullPath }, dbTransaction);
-        // Count() and FirstOrDefault() each enumerate the query result.
         if (query.Count() > 1)
-            throw new System.Exception("当前查询存在多个对象，请检查数据!");
+            throw new Exception("当前查询存在多个对象，请检查数据!");
         return query.FirstOrDefault();
     }
 
@@ -58,13 +58,13 @@ public class TenantOssFileDapperRepository : DapperRepository<ISaasDbContext>, I
     /// Returns null when no row has this id; raw SQL, so no tenant or soft-delete filter is
     /// applied.
     /// </summary>
-    public async virtual Task<TenantOssFile> GetAsync(System.Guid id)
+    public async virtual Task<TenantOssFile> GetAsync(Guid id)
     {
         var dbConnection = await GetDbConnectionAsync();
 
         var dbTransaction = await GetDbTransactionAsync();
 
-        var sql = $"SELECT * FROM `weltenex_tenant_oss_file` WHERE  Id=@Id;";
+        var sql = "SELECT * FROM `weltenex_tenant_oss_file` WHERE  Id=@Id;";
         var query = await dbConnection.QueryAsync<TenantOssFile>(sql, new { Id = id }, dbTransaction);
         return query.FirstOrDefault();
     }
